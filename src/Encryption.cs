@@ -1,4 +1,5 @@
 using System;
+using System.Text;
 using Microsoft.VisualBasic;
 
 namespace Encryption
@@ -13,6 +14,7 @@ namespace Encryption
         {
             int KeyPos = 0;
 
+            Key = Encoding.Latin1.GetString(Encoding.UTF8.GetBytes(Key ?? ""));
             int Len_Key = Strings.Len(Key);
 
             int Seq;
@@ -25,17 +27,18 @@ namespace Encryption
             {
                 Temp_Key = 0x5b;
                 Dest = Conversion.Hex(Temp_Key);
+                Src = Encoding.Latin1.GetString(Encoding.UTF8.GetBytes(Src ?? ""));
                 int Src_Len = Strings.Len(Src);
                 for (SrcPos = 1; (SrcPos <= Src_Len); SrcPos++)
                 {
-                    Seq = (Strings.Asc(Strings.Mid(Src, SrcPos, 1)) + Temp_Key) % 255;
+                    Seq = (Strings.AscW(Strings.Mid(Src, SrcPos, 1)) + Temp_Key) % 255;
                     if ((KeyPos < Len_Key))
                         KeyPos = KeyPos + 1;
                     else
                     {
                         KeyPos = 1;
                     }
-                    Seq = Seq ^ Strings.Asc(Strings.Mid(Key, KeyPos, 1));
+                    Seq = Seq ^ Strings.AscW(Strings.Mid(Key, KeyPos, 1));
                     Dest = Dest + Strings.Format(Conversion.Hex(Seq), "").PadLeft(2, '0');
                     Temp_Key = Seq;
                 }
@@ -53,16 +56,18 @@ namespace Encryption
                     {
                         KeyPos = 1;
                     }
-                    Offset = Seq ^ Strings.Asc(Strings.Mid(Key, KeyPos, 1));
+                    Offset = Seq ^ Strings.AscW(Strings.Mid(Key, KeyPos, 1));
                     if ((Offset <= Temp_Key))
                         Offset = 255 + Offset - Temp_Key;
                     else
                     {
                         Offset = Offset - Temp_Key;
                     }
-                    Dest = Dest + Strings.Chr(Offset).ToString();
+                    Dest = Dest + Strings.ChrW(Offset).ToString();
                     Temp_Key = Seq;
                 }
+                if (Dest != null)
+                    Dest = Encoding.UTF8.GetString(Encoding.Latin1.GetBytes(Dest));
             }
 
             return Dest;
