@@ -39,7 +39,7 @@ namespace Encryption
                         KeyPos = 1;
                     }
                     Seq = Seq ^ Strings.AscW(Strings.Mid(Key, KeyPos, 1));
-                    Dest = Dest + Strings.Format(Conversion.Hex(Seq), "").PadLeft(2, '0');
+                    Dest = Dest + Conversion.Hex(Seq).PadLeft(2, '0');
                     Temp_Key = Seq;
                 }
             }
