@@ -63,7 +63,7 @@ namespace Encryption
                     {
                         Offset = Offset - Temp_Key;
                     }
-                    Dest = Dest + Strings.ChrW(Offset).ToString();
+                    Dest = Dest + Strings.ChrW(Offset);
                     Temp_Key = Seq;
                 }
                 if (Dest != null)
