@@ -19,9 +19,9 @@ namespace Encryption
             // 'H' takes the Offset > Temp_Key branch, 'e' the wrapped one.
             Assert.Equal("Hello, World!", new Encryption().Crypt("D", "secret", Hex));
             // Text and key beyond one byte a character go as UTF-8 bytes, two hex digits each.
-            string Hex2 = new Encryption().Crypt("E", "clé", "Grüße, 日本");
-            Assert.Equal(2 + 2 * 15, Hex2.Length);
-            Assert.Equal("Grüße, 日本", new Encryption().Crypt("D", "clé", Hex2));
+            string Utf8Hex = new Encryption().Crypt("E", "clé", "Grüße, 日本");
+            Assert.Equal(2 + 2 * 15, Utf8Hex.Length);
+            Assert.Equal("Grüße, 日本", new Encryption().Crypt("D", "clé", Utf8Hex));
         }
 
         [Fact]
